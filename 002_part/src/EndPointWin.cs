@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no logic; the AnchorPoint type and class mark a winning end.
+/// </summary>
+public class EndPointWin : AnchorPoint
+{
+}

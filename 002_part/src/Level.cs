@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class Level : MonoBehaviour
+{
+    /// <summary>
+    /// The path every new drop starts on.
+    /// </summary>
+    public Path firstPath;
+}

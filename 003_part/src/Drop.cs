@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class Drop : MonoBehaviour
+{
+
+    public void Set(Path p, float sp)
+    {
+        
+    }
+}

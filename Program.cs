@@ -135,7 +135,7 @@ public static class Program
 
         var manager = new GameObject("GameManager");
         Add<GameManager>(manager, "drop", DropPrefab(), "plant", plant, "levelSpawn", levelSpawn.transform, "spawnPoint", spawnPoint.transform,
-            "levels", new List<Level> { LevelPrefab() }, "startCanvas", startCanvas, "winCanvas", winCanvas, "flies", flies,
+            "levels", new List<Level> { LevelPrefab("Level", true), LevelPrefab("Level2", false) }, "startCanvas", startCanvas, "winCanvas", winCanvas, "flies", flies,
             "winningSparkles", sparkles, "textLevel", textLevel, "winsObj", winsObj, "loseObj", loseObj, "btn", btn,
             "tutorialRoot", tutorialRoot, "tutorialText", tutorialText, "pauseButton", pauseButton, "playButton", playButton,
             "hightScore", hightScore, "textCurrentLevel", textCurrentLevel, "wait", wait);
@@ -151,10 +151,11 @@ public static class Program
         return drop.AddComponent<Drop>();
     }
 
-    // A first path to a fork whose left path ends in a win and right path in a lose.
-    static Level LevelPrefab()
+    // A first path to a fork whose left path ends in a win and right path in a lose, or the other
+    // way round.
+    static Level LevelPrefab(string name, bool winLeft)
     {
-        var levelObject = new GameObject("Level");
+        var levelObject = new GameObject(name);
         var level = levelObject.AddComponent<Level>();
         level.firstPath = Child("FirstPath", levelObject).AddComponent<Path>();
         var left = Child("LeftPath", levelObject).AddComponent<Path>();
@@ -168,9 +169,9 @@ public static class Program
         fork.left = left;
         fork.right = right;
         Point<AnchorPoint>(left, "L1", -120, 300);
-        Point<EndPointWin>(left, "Win", -120, 180);
         Point<AnchorPoint>(right, "R1", 120, 300);
-        Point<EndPointLose>(right, "Lose", 120, 180);
+        Point<EndPointWin>(winLeft ? left : right, "Win", winLeft ? -120 : 120, 180);
+        Point<EndPointLose>(winLeft ? right : left, "Lose", winLeft ? 120 : -120, 180);
 
         // As the editor's Utils/Load path would have done on the prefab.
         foreach (var path in levelObject.GetComponentsInChildren<Path>()) path.BuildPath();

@@ -118,6 +118,7 @@ namespace UnityEngine
     {
         public static float Lerp(float a, float b, float t) => a + (b - a) * Math.Clamp(t, 0, 1);
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
+        public static float Max(float a, float b) => Math.Max(a, b);
     }
 
     public static class Random

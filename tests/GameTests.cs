@@ -143,12 +143,29 @@ public class GameTests
         Assert.False(GameManager.instance.isPaused);
         Assert.Null(Find("TutorialRoot"));
         Assert.Equal("Level 2", Text("TextCurrentLevel"));
+        Assert.NotNull(Find("Level2(Clone)"));
         Run(1.8f);
         Assert.Equal(1, Drops);
         float y = Find("Drop(Clone)").transform.position.y;
         Run(1 / 64f);
         Assert.Equal(110 / 64f, y - Find("Drop(Clone)").transform.position.y, 3);
         Run(1.8f);
+        Assert.Equal(2, Drops);
+    }
+
+    [Fact]
+    public void FromLevelElevenDropsStillSpawnAFifthOfASecondApart()
+    {
+        StartSkippingTutorial();
+        Press("space");
+        for (int level = 2; level <= 11; level++)
+        {
+            // Level 2 on wins on the right, where the forks point at each level's start.
+            for (int i = 0; i < 100 && Find("WinCanvas") == null; i++) Run(0.5f);
+            Program.Apply("next");
+        }
+        Assert.Equal("Level 11", Text("TextCurrentLevel"));
+        Run(0.5f);
         Assert.Equal(2, Drops);
     }
 

@@ -153,7 +153,7 @@ public class GameManager : MonoBehaviour
 
     private void LoadLevel()
     {
-        currentLevel = Instantiate(levels[0], levelSpawn);
+        currentLevel = Instantiate(levels[Mathf.Clamp(level, 0, levels.Count - 1)], levelSpawn);
     }
 
     float startVelocity = 100f;
@@ -178,8 +178,8 @@ public class GameManager : MonoBehaviour
         newVelocity = startVelocity + (level * 10);
 
         // Each level adds 10 speed and takes 0.2 s off the gap: level 3 gives 130 and 1.4 s, and
-        // from level 10 the gap is zero or less.
-        newWait = startSpawnTime - (level * 0.2f);
+        // from level 9 the gap stays at 0.2 s.
+        newWait = Mathf.Max(startSpawnTime - (level * 0.2f), 0.2f);
 
         // The new level's forks start false, so the flag starts false too.
         first = false;

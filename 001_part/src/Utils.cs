@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEditor;
 using UnityEngine;
 using UnityEditor.SceneManagement;
@@ -14,9 +15,8 @@ public class Utils
         Scene currentScene = SceneManager.GetActiveScene();
 
         GameObject[] objects = currentScene.GetRootGameObjects();
-        // Only the first root object is searched; an empty scene makes objects[0] throw
-        // IndexOutOfRangeException.
-        Path[] integrations = objects[0].GetComponentsInChildren<Path>();
+        // Every root object is searched; an empty scene builds nothing.
+        Path[] integrations = objects.SelectMany(o => o.GetComponentsInChildren<Path>()).ToArray();
 
         foreach (Path integration in integrations)
         {

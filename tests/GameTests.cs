@@ -160,7 +160,7 @@ public class GameTests
         Press("space");
         for (int level = 2; level <= 11; level++)
         {
-            // Level 2 on wins on the right, where the forks point at each level's start.
+            // From level 2 on, the win end is on the right, where the forks point when a level starts.
             for (int i = 0; i < 100 && Find("WinCanvas") == null; i++) Run(0.5f);
             Program.Apply("next");
         }

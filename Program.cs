@@ -102,7 +102,7 @@ public static class Program
             flies[i] = Child("Fly" + (i + 1), canvas, -100 + 100 * i, 250);
             var sprites = Sprites("Fly", 2);
             flies[i].AddComponent<Image>().sprite = sprites[0];
-            Add<Moscow>(flies[i], "moscowFly", sprites);
+            Add<FlyAnimation>(flies[i], "flySprites", sprites);
             Add<RandomFly>(flies[i], "sourceRandomPath", area.transform, "speed", 60f);
             flies[i].SetActive(false);
         }

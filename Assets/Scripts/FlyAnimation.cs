@@ -1,24 +1,24 @@
 using UnityEngine;
 using UnityEngine.UI;
 
-public class Moscow : MonoBehaviour
+public class FlyAnimation : MonoBehaviour
 {
     [SerializeField]
-    Sprite[] moscowFly;
+    Sprite[] flySprites;
 
     [SerializeField]
     float timeElapsed = 0.5f;
 
     float _timeElapsed;
 
-    Image _mosca;
+    Image _image;
 
     int nFrame = 0;
 
     void Start()
     {
         _timeElapsed = timeElapsed;
-        _mosca = GetComponent<Image>();
+        _image = GetComponent<Image>();
     }
 
     /// <summary>
@@ -32,9 +32,9 @@ public class Moscow : MonoBehaviour
         if (_timeElapsed <= 0f)
         { 
             _timeElapsed = timeElapsed;
-            _mosca.sprite = moscowFly[nFrame];
+            _image.sprite = flySprites[nFrame];
             nFrame++;
-            if (nFrame >= moscowFly.Length)
+            if (nFrame >= flySprites.Length)
                 nFrame = 0;
         }
 

@@ -6,21 +6,16 @@ using UnityEngine.SceneManagement;
 
 public class Utils
 {
-    /// <summary>
-    /// Menu path differs from the method name.
-    /// </summary>
     [MenuItem("Utils/Load path")]
-    public static void SetTestModeOn()
+    public static void LoadPath()
     {
-        Scene currentScene = SceneManager.GetActiveScene();
-
-        GameObject[] objects = currentScene.GetRootGameObjects();
+        GameObject[] objects = SceneManager.GetActiveScene().GetRootGameObjects();
         // Every root object is searched; an empty scene builds nothing.
-        Path[] integrations = objects.SelectMany(o => o.GetComponentsInChildren<Path>()).ToArray();
+        Path[] paths = objects.SelectMany(o => o.GetComponentsInChildren<Path>()).ToArray();
 
-        foreach (Path integration in integrations)
+        foreach (Path path in paths)
         {
-            integration.BuildPath();
+            path.BuildPath();
         }
     }
 }

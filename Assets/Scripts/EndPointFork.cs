@@ -14,7 +14,7 @@ public class EndPointFork : AnchorPoint
 
     Image _image;
 
-    private bool b;
+    private bool isLeft;
 
     /// <summary>
     /// True takes left and false takes right; forks start false, as GameManager's flag does when a
@@ -22,14 +22,14 @@ public class EndPointFork : AnchorPoint
     /// </summary>
     public override Path GetNextPath()
     {
-        return b ? left : right;
+        return isLeft ? left : right;
     }
 
     void Awake()
     {
         // Needs a child Image, and the arrow is set before any input.
         _image = GetComponentInChildren<Image>();
-        b = false;
+        isLeft = false;
         SetRotation();
     }
 
@@ -45,7 +45,7 @@ public class EndPointFork : AnchorPoint
     {
         if (CommandNumber == 1)
         {
-            b = v1;
+            isLeft = v1;
             SetRotation();
         }
 
@@ -55,7 +55,7 @@ public class EndPointFork : AnchorPoint
     {
         if (CommandNumber == 2)
         {
-            b = v2;
+            isLeft = v2;
             SetRotation();
         }
 
@@ -70,7 +70,7 @@ public class EndPointFork : AnchorPoint
 
     private void SetRotation()
     {
-        _image.transform.rotation = b ? Quaternion.Euler(new Vector3(0, 0, leftRotation)) : Quaternion.Euler(new Vector3(0, 0, rightRotation));
+        _image.transform.rotation = isLeft ? Quaternion.Euler(new Vector3(0, 0, leftRotation)) : Quaternion.Euler(new Vector3(0, 0, rightRotation));
     }
 
     /// <summary>

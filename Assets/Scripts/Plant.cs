@@ -7,7 +7,7 @@ public class Plant : MonoBehaviour
     [SerializeField] private int StartLevel;
 
     private int _level;
-    private Image _sr;
+    private Image _image;
 
     /// <summary>
     /// Sprite count; GameManager wins when the score reaches this minus one, the last sprite.
@@ -20,14 +20,14 @@ public class Plant : MonoBehaviour
     private void Awake()
     {
         _level = Mathf.Clamp(StartLevel, 0, PlantImages.Length - 1);
-        _sr = GetComponent<Image>();
+        _image = GetComponent<Image>();
 
         SetLevel();
     }
 
     private void SetLevel()
     {
-        _sr.sprite = PlantImages[_level];
+        _image.sprite = PlantImages[_level];
     }
 
     public void SetLevel(int nLevel){
